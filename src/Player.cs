@@ -393,7 +393,7 @@ public class Player : MonoBehaviour
     /// <param name="speed">Новая скорость</param>
     public void SetGlobalSpeed(float speed)
     {
-        Globals.worldOffset = speed;
+        Globals.globalSpeed = speed;
     }
 
     /// <summary>

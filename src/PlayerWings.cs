@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerWings : MonoBehaviour {
+	public bool isSpread;
+
+	public virtual void Awake () {
+		Globals.playerWings = this;
+	}
+}

@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine, not the engine: the vectors, colours and maths the scripts call.
+namespace UnityEngine {
+	public enum Space { World, Self }
+
+	public struct Vector2 {
+		public float x, y;
+		public Vector2 (float x, float y) { this.x = x; this.y = y; }
+		public static Vector2 up => new Vector2(0, 1);
+		public static Vector2 right => new Vector2(1, 0);
+		public static Vector2 zero => new Vector2(0, 0);
+		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+		public static Vector2 operator - (Vector2 a) => new Vector2(-a.x, -a.y);
+		public static Vector2 operator * (Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+		public static implicit operator Vector2 (Vector3 v) => new Vector2(v.x, v.y);
+		public static implicit operator Vector3 (Vector2 v) => new Vector3(v.x, v.y, 0);
+	}
+
+	public struct Vector3 {
+		public float x, y, z;
+		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public static Vector3 up => new Vector3(0, 1, 0);
+		public static Vector3 right => new Vector3(1, 0, 0);
+		public static Vector3 zero => new Vector3(0, 0, 0);
+		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		public static Vector3 operator - (Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+		public static Vector3 operator * (Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+	}
+
+	/// <summary>Rotation is kept as euler angles on the Transform; this is only the identity.</summary>
+	public struct Quaternion {
+		public static Quaternion identity => new Quaternion();
+	}
+
+	public struct Color {
+		public float r, g, b, a;
+		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static Color green => new Color(0, 1, 0, 1);
+		public static Color red => new Color(1, 0, 0, 1);
+	}
+
+	public static class Mathf {
+		public static float Lerp (float a, float b, float t) => a + (b - a) * System.Math.Clamp(t, 0f, 1f);
+	}
+
+	public static class Random {
+		static readonly System.Random random = new System.Random();
+		public static float Range (float min, float max) => min + (float)random.NextDouble() * (max - min);
+	}
+}
