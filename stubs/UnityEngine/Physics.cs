@@ -4,10 +4,10 @@ using System;
 namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
-		public float mass = 1, gravityScale = 1, angularVelocity;
+		public float mass = 1, gravityScale = 1;
 		public bool isKinematic;
 		Vector2 force;
-		float torque;
+		float torque, angularVelocity;
 
 		public Vector2 position {
 			get => transform.position;
