@@ -39,7 +39,7 @@ namespace UnityEngine {
 
 	public class Camera : Component {
 		/// <summary>The first camera in the scene.</summary>
-		public static Camera main => Engine.objects.Where(o => !o.destroyed).Select(o => (Camera)o.GetComponent(typeof(Camera))).FirstOrDefault(c => c != null);
+		public static Camera main => Engine.objects.Select(o => (Camera)o.GetComponent(typeof(Camera))).FirstOrDefault(c => c != null);
 	}
 
 	public class GUIText : Component { }

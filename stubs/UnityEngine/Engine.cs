@@ -37,7 +37,7 @@ namespace UnityEngine {
 			foreach (var component in components) if (started.Add(component)) Send(component, "Start");
 			foreach (var component in components) Send(component, "Update");
 			foreach (var coroutine in waiting) {
-				if (coroutine.owner.gameObject.destroyed || !coroutines.Contains(coroutine)) coroutines.Remove(coroutine);
+				if (coroutine.owner.gameObject.destroyed) coroutines.Remove(coroutine);
 				else if (Time.time >= coroutine.resumeAt && !Resume(coroutine)) coroutines.Remove(coroutine);
 			}
 			foreach (var component in components) Send(component, "LateUpdate");

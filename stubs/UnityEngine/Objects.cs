@@ -50,7 +50,7 @@ namespace UnityEngine {
 		public Rigidbody2D rigidbody2D => (Rigidbody2D)GetComponent(typeof(Rigidbody2D));
 		internal IEnumerable<Component> Components => components;
 
-		public static GameObject Find (string name) => Engine.objects.Find(o => o.name == name && !o.destroyed);
+		public static GameObject Find (string name) => Engine.objects.Find(o => o.name == name);
 
 		public Component GetComponent (Type type) => components.Find(type.IsInstanceOfType);
 		public Component GetComponent (string type) => components.Find(c => c.GetType().Name == type);

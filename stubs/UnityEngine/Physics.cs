@@ -59,7 +59,7 @@ namespace UnityEngine {
 			var hit = new RaycastHit2D();
 			foreach (var gameObject in Engine.objects) {
 				var box = (BoxCollider2D)gameObject.GetComponent(typeof(BoxCollider2D));
-				if (box == null || gameObject.destroyed || (layerMask & 1 << gameObject.layer) == 0) continue;
+				if (box == null || (layerMask & 1 << gameObject.layer) == 0) continue;
 				var low = (Vector2)gameObject.transform.position + box.offset - box.size * 0.5f;
 				var high = low + box.size;
 				float enter = 0, exit = distance;
