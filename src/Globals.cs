@@ -23,7 +23,7 @@ public static class Globals {
 
 	public static bool gameOver;
 	/// <summary>
-	/// The world's speed, scaled to a 60 fps frame.
+	/// The world's speed, in units a second.
 	/// </summary>
 	public static float globalSpeed;
 	public static State gameState;

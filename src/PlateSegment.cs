@@ -9,9 +9,8 @@ public class PlateSegment : MonoBehaviour {
 
 	public virtual void LateUpdate() {
 		if (!(Globals.gameOver)) {
-			// Speed is scaled to a 60 fps frame, so at globalSpeed 0.1 and deltaTime 1/60 the x
-			// velocity is -0.1.
-			float horizontalMovement = -Globals.globalSpeed * (60 * Time.deltaTime);
+			// Speed is a velocity, so at globalSpeed 6 the x velocity is -6 at any frame rate.
+			float horizontalMovement = -Globals.globalSpeed;
 
 			// Only x is replaced; y velocity is kept.
 			Vector2 velocityTemp = rigidbody2D.velocity;

@@ -143,7 +143,7 @@ public class Player : MonoBehaviour
             if (jumpState == 3)
             {
                 if (flyFlag)
-                    muteFall = false;
+                    muteFall = true;
             }
             
             // Ground is snapped only while not rising, so the upward velocity of a jump is not

@@ -8,6 +8,8 @@ public class WorldTests : SceneTest {
 		var x = plate.position.x;
 		Run(30);
 		Assert.Equal(x - Scene.runSpeed * 30 / 60, plate.position.x, 0.01);
+		for (var i = 0; i < 15; i++) Engine.Frame(1 / 30f);
+		Assert.Equal(x - Scene.runSpeed, plate.position.x, 0.01);
 	}
 
 	[Fact]
