@@ -96,20 +96,19 @@ public class Player : MonoBehaviour
         v.z = neck.transform.eulerAngles.z + 90;
         wings.transform.eulerAngles = v;
 
-        var minLen = 0.8f;
+        var groundRayLength = 0.8f;
         var sideWallRayLength = 0.3f;
         var headWallRayLength = 0.4f;
         // Ground probe: points down from 1.12 ahead of the pivot and reaches 0.8, which is more
         // than the 0.6 snap height below, so a grounded body keeps hitting it.
-        RaycastHit2D leftRay = Physics2D.Raycast (transform.position + new Vector3 (1.12f, 0, 0), -Vector2.up, minLen, layerMask);
+        RaycastHit2D groundRay = Physics2D.Raycast (transform.position + new Vector3 (1.12f, 0, 0), -Vector2.up, groundRayLength, layerMask);
         // Wall probes point right, against the run direction of obstacles; a hit on either one
         // kills the player.
-        RaycastHit2D rightRay = Physics2D.Raycast (transform.position + new Vector3 (1f, -0.2f, 0), Vector2.right, sideWallRayLength, layerMask);
+        RaycastHit2D sideWallRay = Physics2D.Raycast (transform.position + new Vector3 (1f, -0.2f, 0), Vector2.right, sideWallRayLength, layerMask);
         RaycastHit2D headRay = Physics2D.Raycast (head.transform.position + new Vector3 (0, 0, 0), Vector2.right, headWallRayLength, layerMask);
         
         bool landing = false;
         bool fall = false;
-        bool jump = false;
         bool jumpUp = false;
         bool jumpDn = false;
         bool spread = false;
@@ -148,7 +147,7 @@ public class Player : MonoBehaviour
             
             // Ground is snapped only while not rising, so the upward velocity of a jump is not
             // cancelled on the frame it leaves the ground.
-            if (leftRay.collider != null && !muteFall)
+            if (groundRay.collider != null && !muteFall)
             {
                 if (rigidbody2D.velocity.y <= 0)
                 {
@@ -158,7 +157,7 @@ public class Player : MonoBehaviour
                     var groundPos = rigidbody2D.position;
                     // Rests the body 0.6 above the hit point. For example, a hit at y = -2 puts
                     // the body at y = -1.4.
-                    groundPos.y = leftRay.point.y + 0.6f;
+                    groundPos.y = groundRay.point.y + 0.6f;
                     rigidbody2D.position = groundPos;
                     
                     // The landing flag fires only on the transition into the grounded state, not
@@ -183,7 +182,7 @@ public class Player : MonoBehaviour
                 }
             }
                 
-            if (rightRay.collider != null || headRay.collider != null)
+            if (sideWallRay.collider != null || headRay.collider != null)
             {
                 if (!muteFall)
                 {
@@ -192,7 +191,7 @@ public class Player : MonoBehaviour
                 }
             }
             
-            Debug.DrawRay (transform.position + new Vector3 (1.12f, 0, 0), -Vector3.up * minLen, Color.green);
+            Debug.DrawRay (transform.position + new Vector3 (1.12f, 0, 0), -Vector3.up * groundRayLength, Color.green);
             Debug.DrawRay (transform.position + new Vector3 (1f, -0.2f, 0), Vector3.right * sideWallRayLength, Color.red);
             Debug.DrawRay (head.transform.position + new Vector3 (0, 0, 0), Vector3.right * headWallRayLength, Color.red);
             
@@ -319,9 +318,8 @@ public class Player : MonoBehaviour
             
             // The horizontal speed equals the distance to the anchor, so a body pushed to x = -5.5
             // gets +1 and drifts back to -4.5.
-            float z = playerPos - transform.position.x;
             var runVel = rigidbody2D.velocity;
-            runVel.x = z;
+            runVel.x = playerPos - transform.position.x;
             rigidbody2D.velocity = runVel;
             // The R key forces a ragdoll death and game over at once.
             if (Input.GetKeyDown (KeyCode.R))
