@@ -421,31 +421,31 @@ public class Player : MonoBehaviour
     /// </summary>
     public Ragdoll Kill()
     {
-        var go = null as Ragdoll;
+        Ragdoll ragdoll = null;
         if (!Globals.gameOver)
         {
-            go = SwitchOnRegdoll (bodyInfo);
+            ragdoll = SwitchOnRegdoll (bodyInfo);
             StartCoroutine (Globals.controller.GameOver ());
             audio.Stop ();                
         }
-        return go;
+        return ragdoll;
     }
 
     public Ragdoll KillFromStone()
     {
-        var go = null as Ragdoll;
+        Ragdoll ragdoll = null;
         if (!Globals.gameOver)
         {
-            go = SwitchOnRegdoll (bodyInfo);
+            ragdoll = SwitchOnRegdoll (bodyInfo);
             audio.Stop ();
             StartCoroutine (Globals.controller.GameOver ());
         }
-        return go;
+        return ragdoll;
     }
 
     public Ragdoll KillFromThorns()
     {
-        var go = null as Ragdoll;
+        Ragdoll ragdoll = null;
         GameObject blood = null;
 
         if (!Globals.gameOver)
@@ -453,46 +453,46 @@ public class Player : MonoBehaviour
             // The blood is spawned before the ragdoll, then reparented to the ragdoll's spine at
             // zero offset so it travels with the body.
             blood = (GameObject)Object.Instantiate (data.bloodSplash, spine.transform.position, Quaternion.identity);
-            go = SwitchOnRegdoll (bodyInfo);
+            ragdoll = SwitchOnRegdoll (bodyInfo);
             
-            blood.transform.parent = go.spine.transform;
+            blood.transform.parent = ragdoll.spine.transform;
             blood.transform.localPosition = Vector3.zero;
             audio.Stop ();
             StartCoroutine (Globals.controller.GameOver ());
         }    
-        return go;
+        return ragdoll;
     }
 
     public Ragdoll KillFromSaw()
     {
-        var go = null as Ragdoll;
+        Ragdoll ragdoll = null;
         GameObject blood = null;
 
         if (!Globals.gameOver)
         {
             blood = (GameObject)Object.Instantiate (data.bloodSplash, spine.transform.position, Quaternion.identity);
-            go = SwitchOnRegdoll (bodyInfo);
+            ragdoll = SwitchOnRegdoll (bodyInfo);
             
-            blood.transform.parent = go.spine.transform;
+            blood.transform.parent = ragdoll.spine.transform;
             blood.transform.localPosition = Vector3.zero;
 
-            ((go.shoulderR.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
-            ((go.shoulderL.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
-            ((go.thighR.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
-            ((go.thighL.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
-            ((go.head.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
+            ((ragdoll.shoulderR.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
+            ((ragdoll.shoulderL.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
+            ((ragdoll.thighR.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
+            ((ragdoll.thighL.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
+            ((ragdoll.head.GetComponent (typeof (HingeJoint2D))) as HingeJoint2D).enabled = false;
 
             // Pushes the detached parts back and up.
-            var ff = new Vector2 (-400, 600);
-            go.shoulderR.rigidbody2D.AddForce (ff);
-            go.shoulderL.rigidbody2D.AddForce (ff);
-            go.thighR.rigidbody2D.AddForce (ff);
-            go.thighL.rigidbody2D.AddForce (ff);
+            var force = new Vector2 (-400, 600);
+            ragdoll.shoulderR.rigidbody2D.AddForce (force);
+            ragdoll.shoulderL.rigidbody2D.AddForce (force);
+            ragdoll.thighR.rigidbody2D.AddForce (force);
+            ragdoll.thighL.rigidbody2D.AddForce (force);
 
             audio.Stop ();
             StartCoroutine (Globals.controller.GameOver ());
         }    
-        return go;
+        return ragdoll;
     }
 
     /// <summary>
