@@ -10,11 +10,9 @@ public class PlateSegment : MonoBehaviour {
 	public virtual void LateUpdate() {
 		if (!(Globals.gameOver)) {
 			// Speed is a velocity, so at globalSpeed 6 the x velocity is -6 at any frame rate.
-			float horizontalMovement = -Globals.globalSpeed;
-
 			// Only x is replaced; y velocity is kept.
 			Vector2 velocityTemp = rigidbody2D.velocity;
-			velocityTemp.x = horizontalMovement;
+			velocityTemp.x = -Globals.globalSpeed;
 			rigidbody2D.velocity = velocityTemp;
 
 			// Removed once its right end passes x = -20.
@@ -22,10 +20,8 @@ public class PlateSegment : MonoBehaviour {
 				Destroy(gameObject);
 			}
 		} else {
-			float horizontalMovement = 0f;
-
 			Vector2 velocityTemp = rigidbody2D.velocity;
-			velocityTemp.x = horizontalMovement;
+			velocityTemp.x = 0f;
 			rigidbody2D.velocity = velocityTemp;
 		}
 	}

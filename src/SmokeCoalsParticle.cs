@@ -26,9 +26,8 @@ public class SmokeCoalsParticle : MonoBehaviour {
 		// Lerp clamps t to 0..1, so the sprite grows from 0 to 0.4 in 0.5 s.
 		var newScale = Mathf.Lerp(scale.x, scale.y, (Time.time - timer) * 2.0f);
 		transform.localScale = new Vector3(newScale, newScale, 1);
-		float alphaTemp = 0.8f;
 		var tempColor = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color;
-		tempColor.a = alphaTemp;
+		tempColor.a = 0.8f;
 		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = tempColor;
 		transform.Rotate(new Vector3(0, 0, rotSpeed), Space.Self);
 		}
