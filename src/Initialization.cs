@@ -11,8 +11,7 @@ public class Initialization : MonoBehaviour {
 		Globals.defaultPlayerName = "Player";
 		Globals.defaultSound = 1;
 		Globals.defaultGraphics = 1;
-		// −1 is SleepTimeout.NeverSleep, so the screen stays on during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// The absence of SystemCounter marks the first launch. All keys and Globals are then
 		// seeded with defaults.
@@ -59,8 +58,8 @@ public class Initialization : MonoBehaviour {
 			var Counter = (Globals.launchCounter).ToString();
 			var Best = (Globals.bestScore).ToString();
 			var Sended = (Globals.lastSendedScore).ToString();
-			var Name = (Globals.playerName).ToString();
-			var Reg = (Globals.regHash).ToString();
+			var Name = Globals.playerName;
+			var Reg = Globals.regHash;
 			
 			// The hash joins counter, best, sent score and name with no separators. For 3, 120,
 			// 100, "Player" it covers "3120100Player" plus the secret. Sound, graphics and

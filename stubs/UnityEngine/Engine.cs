@@ -138,6 +138,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Debug {
 		/// <summary>Draws nothing: there is no renderer here.</summary>
 		public static void DrawRay (Vector3 start, Vector3 dir, Color color) { }
