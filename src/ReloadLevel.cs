@@ -6,10 +6,6 @@ using UnityEngine;
 [System.Serializable]
 public class ReloadLevel : MonoBehaviour
 {
-    public ReloadLevel()
-    {
-    }
-
     public void Start()
     {
     }
